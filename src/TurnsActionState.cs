@@ -25,7 +25,7 @@ public class TurnsActionState : AbstractState {
 
     /// <summary>
     /// Players act in the ritual's shuffled order, each with the instruction at their turn position
-    /// and their own voice clip.
+    /// and their own voice clip; after the last turn the priest ponders.
     /// </summary>
     protected override IEnumerator StateCoroutine() {
         var ritual = (fsm as RoundFSM).Ritual;
@@ -41,5 +41,7 @@ public class TurnsActionState : AbstractState {
 
             FindObjectOfType<Temple>().PlayerRise(playerIndex);
         }
+
+        fsm.GotoState<PonderState>();
     }
 }
