@@ -72,10 +72,12 @@ public static class Game
     }
 
     /// <summary>
-    /// Holds the pad's buttons and triggers for one frame; the pad stays connected.
+    /// Connects the pad, holds its buttons and triggers for one frame, then lets go.
     /// </summary>
     public static void PressPad(GamePadButtons buttons, GamePadTriggers triggers = default)
     {
+        GamePad.Report(PlayerIndex.One, new GamePadState { IsConnected = true });
+        Engine.Step(FRAME);
         GamePad.Report(PlayerIndex.One, new GamePadState { IsConnected = true, Buttons = buttons, Triggers = triggers });
         Engine.Step(FRAME);
         GamePad.Report(PlayerIndex.One, new GamePadState { IsConnected = true });
@@ -87,6 +89,8 @@ public static class Game
     public static bool IsShown(string view) => Find<Canvas>().transform.Find(view).gameObject.activeSelf;
 
     public static Temple CurrentTemple => Find<Temple>();
+
+    public static AudioSource Sound(Component owner, string name) => owner.transform.Find(name + " sound").GetComponent<AudioSource>();
 
     public static Player Infidel => CurrentTemple.Players[Find<GameFSM>().InfidelIndex];
 

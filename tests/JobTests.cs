@@ -26,7 +26,7 @@ public class JobTests
     {
         Load();
         Press(KeyCode.Space);
-        var music = Find<Music>().transform.Find("music sound").GetComponent<AudioSource>();
+        var music = Sound(Find<Music>(), "music");
         Assert.Equal("music_big", music.clip.name);
         Assert.True(music.isPlaying && music.loop && music.volume < 0.1f);
 
@@ -105,11 +105,144 @@ public class JobTests
                 hints.Add(Find<PlayerSpeechView>()?.GetComponentInChildren<UnityEngine.UI.Text>().text);
             }
             return Find<VotingFSM>().IsActive;
-        }, KeyCode.Space, every: 2);
+        }, KeyCode.Mouse0, every: 2);
 
         Assert.True(reached);
         Assert.Equal(0, Find<RoundFSM>().RoundsLeft);
         Assert.Equal(new[] { (false, "normal"), (true, "scrambled") }, fonts.OrderBy(x => x.Item1));
         Assert.Contains(hints, x => x == "Something about the sun..." || x == "Hands up, I think?");
+    }
+
+    [Fact]
+    public void Voting_EachPlayerPointsAtAnotherAndTheVotesAreCounted()
+    {
+        StartGame();
+        Find<GameFSM>().GotoState<VotingFSM>();
+        var voting = Find<VotingFSM>();
+
+        Assert.True(PlayUntil(() => Find<VoteState>().IsActive, KeyCode.Space));
+        Run(0.5f);
+        Assert.Equal("listen with sword", Pose(CurrentTemple.Players[0]));
+        Assert.True(CurrentTemple.Players[2].transform.Find("Vote Buttons").Find("B/RightArrow").gameObject.activeSelf);
+        Press(KeyCode.RightArrow);
+        Assert.Equal(new[] { 0, 0, 1 }, voting.PlayerVotes);
+
+        Assert.True(PlayUntil(() => Find<VoteState>().IsActive, KeyCode.Space));
+        Run(0.5f);
+        PressPad(new GamePadButtons { X = ButtonState.Pressed });
+        Assert.Equal(new[] { 1, 0, 1 }, voting.PlayerVotes);
+
+        Assert.True(PlayUntil(() => Find<VoteState>().IsActive, KeyCode.Space));
+        Run(0.5f);
+        Press(KeyCode.Mouse1);
+        Assert.Equal(new[] { 1, 1, 1 }, voting.PlayerVotes);
+        Assert.True(Find<VotingEndState>().IsActive);
+    }
+
+    [Fact]
+    public void Verdict_TheMostVotedIsTappedLast()
+    {
+        StartGame();
+        var chosen = CurrentTemple.Players.First(x => !x.IsInfidel);
+        Find<GameFSM>().GotoState<VotingFSM>();
+        Find<VotingFSM>().PlayerVotes[chosen.PlayerIndex] = 2;
+        Find<VotingFSM>().PlayerVotes[Infidel.PlayerIndex] = 1;
+        Find<VotingFSM>().GotoState<VotingEndState>();
+
+        Run(4.6f);
+
+        Assert.Equal(chosen, GameResultData.PlayersToTap.Last());
+        Assert.True(GameResultData.PlayersToTap.Count == 1 || GameResultData.PlayersToTap[0] == Infidel);
+        Assert.True(Find<SacrificeFSM>().IsActive);
+    }
+
+    [Fact]
+    public void Sacrifice_ThePriestDeniesAllButTheLastAndKillsIt()
+    {
+        StartGame();
+        var chosen = CurrentTemple.Players.First(x => !x.IsInfidel);
+        GameResultData.PlayersToTap = new List<Player> { Infidel, chosen };
+        var infidel = Infidel;
+        Find<GameFSM>().GotoState<SacrificeFSM>();
+        var priest = Find<Priest>();
+
+        foreach (var player in new[] { infidel, chosen })
+        {
+            Assert.True(PlayUntil(() => Find<SacrificeSwordOnNeckState>().IsActive));
+            Assert.Equal(player.PriestWalkTarget.position.x, priest.transform.position.x, 3);
+            Run(0.6f);
+            Assert.Equal("bow to die", Pose(player));
+            Press(KeyCode.Space);
+            Run(2.6f);
+        }
+        Run(0.5f);
+
+        Assert.True(Sound(priest, "kill denied").isPlaying);
+        Assert.Equal("strike", Pose(priest));
+        Assert.Equal("flee", Pose(infidel));
+        Assert.NotEqual(Vector3.zero, Camera.main.transform.localPosition);
+        Run(0.6f);
+        Assert.Equal("dead", Pose(chosen));
+        Assert.True(GamePad.Vibration.left > 0.2f);
+        Run(2);
+        Assert.Equal((0f, 0f), GamePad.Vibration);
+        Assert.Equal(Vector3.zero, Camera.main.transform.localPosition);
+    }
+
+    [Fact]
+    public void Exit_RemovesTheTempleReturnsToTheTitleAndANewGameIsFresh()
+    {
+        StartGame();
+        var temple = CurrentTemple;
+        GameResultData.PlayersToTap = new List<Player> { Infidel };
+        Find<GameFSM>().GotoState<SacrificeFSM>();
+        Assert.True(PlayUntil(() => Find<SacrificeSwordOnNeckState>().IsActive));
+        Run(0.6f);
+        Press(KeyCode.Space);
+
+        Assert.True(PlayUntil(() => Find<ExitState>().IsActive));
+        Assert.Equal("music_big", Sound(Find<Music>(), "music").clip.name);
+        Run(6);
+        Assert.True(temple == null);
+        Assert.True(IsShown("Title"));
+        Assert.True(Camera.main.transform.position.y > 9);
+
+        Run(0.2f);
+        Press(KeyCode.Space);
+        Press(KeyCode.Return);
+        Assert.NotNull(CurrentTemple);
+        Assert.Equal(3, CurrentTemple.PlayerCount);
+        Assert.All(CurrentTemple.Players, x => Assert.Equal("sit", Pose(x)));
+    }
+
+    [Fact]
+    public void Restart_EscapeReloadsTheScene()
+    {
+        StartGame();
+        Run(1);
+
+        Press(KeyCode.Escape);
+        Engine.Step(FRAME);
+
+        Assert.Null(CurrentTemple);
+        Assert.True(IsShown("Sponsors"));
+        Assert.False(Find<GameFSM>().IsActive);
+    }
+
+    [Fact]
+    public void ControllerHint_FollowsThePadAndItsAOpensTheTutorial()
+    {
+        Load();
+        Press(KeyCode.Space);
+        var hint = Find<ControllerBasedEnabler>().transform;
+        Assert.True(hint.Find("Keyboard Hint").gameObject.activeSelf);
+        Assert.False(hint.Find("Pad Hint").gameObject.activeSelf);
+
+        Run(0.2f);
+        PressPad(new GamePadButtons { A = ButtonState.Pressed });
+
+        Assert.True(hint.Find("Pad Hint").gameObject.activeSelf);
+        Assert.False(hint.Find("Keyboard Hint").gameObject.activeSelf);
+        Assert.True(IsShown("Tutorial"));
     }
 }
