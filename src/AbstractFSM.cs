@@ -25,7 +25,7 @@ public abstract class AbstractFSM : AbstractState {
         Enter(GetChildState(stateType));
     }
 
-    public override void ActiveUpdate() {
+    internal override void ActiveUpdate() {
         base.ActiveUpdate();
 
         if(currentState != null) {
@@ -44,7 +44,7 @@ public abstract class AbstractFSM : AbstractState {
     }
 
     /// <summary>
-    /// Leaves the current child first.
+    /// Leaving a machine leaves its current state too.
     /// </summary>
     protected override void OnDeactivate() {
         LeaveCurrentState();

@@ -23,7 +23,7 @@ public abstract class AbstractState : MonoBehaviour {
     /// <summary>
     /// Resets the time in state, then runs OnActivate and starts StateCoroutine.
     /// </summary>
-    public void Activate() {
+    internal void Activate() {
         IsActive = true;
         timeInState = 0;
         OnActivate();
@@ -33,7 +33,7 @@ public abstract class AbstractState : MonoBehaviour {
     /// <summary>
     /// Stops StateCoroutine, which may be the caller, then runs OnDeactivate.
     /// </summary>
-    public void Deactivate() {
+    internal void Deactivate() {
         IsActive = false;
         StopCoroutine(stateCoroutine);
         OnDeactivate();
@@ -42,7 +42,7 @@ public abstract class AbstractState : MonoBehaviour {
     /// <summary>
     /// Called by the machine above once a frame while this state is active.
     /// </summary>
-    public virtual void ActiveUpdate() {
+    internal virtual void ActiveUpdate() {
         timeInState += Time.deltaTime;
         OnActiveUpdate();
     }

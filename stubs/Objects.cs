@@ -115,8 +115,6 @@ namespace UnityEngine
 
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
 
-        public T GetComponentInChildren<T>() where T : Component => transform.GetComponentInChildren<T>();
-
         public void SetActive(bool value)
         {
             var was = activeInHierarchy;
