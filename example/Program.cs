@@ -19,6 +19,8 @@ public static class Program
     private const float FRAME = 1f / 60;
     private const string KEYS = "Space, Return, Escape, LeftArrow, UpArrow, RightArrow, DownArrow, Mouse0, Mouse1, pad A, pad B, pad X, pad Y or pad triggers";
 
+    private static readonly FieldInfo playerSpeechView = typeof(Player).GetField("speechView", BindingFlags.Instance | BindingFlags.NonPublic);
+
     private static bool padConnected;
 
     public static void Main()
@@ -124,12 +126,11 @@ public static class Program
         {
             var priest = Object.FindObjectOfType<Priest>();
             parts.Add("priest: " + string.Join(" ", ActiveLeaves(priest.transform.Find("Poses"))) + Speech(Object.FindObjectOfType<PriestSpeechView>()));
-            var speechField = typeof(Player).GetField("speechView", BindingFlags.Instance | BindingFlags.NonPublic);
             foreach (var player in temple.Players)
             {
                 var buttons = ActiveLeaves(player.transform.Find("Vote Buttons")).ToList();
                 parts.Add("P" + (player.PlayerIndex + 1) + ": " + string.Join(" ", ActiveLeaves(player.transform.Find("Poses")))
-                    + Speech((SpeechView)speechField.GetValue(player)) + (buttons.Count > 0 ? " [" + string.Join(", ", buttons) + "]" : ""));
+                    + Speech((SpeechView)playerSpeechView.GetValue(player)) + (buttons.Count > 0 ? " [" + string.Join(", ", buttons) + "]" : ""));
             }
             parts.Add(Sword.Instance && Sword.Instance.gameObject.activeInHierarchy ? "sword on the altar" : "no sword on the altar");
         }

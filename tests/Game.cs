@@ -25,15 +25,36 @@ public static class Game
     }
 
     /// <summary>
-    /// Loads the scene and starts a game: sponsors, title, and the tutorial skipped.
+    /// Loads the scene and opens the tutorial: Space on the sponsors, then on the title.
     /// </summary>
-    public static void StartGame(int seed = 1)
+    public static void OpenTutorial(int seed = 1)
     {
         Load(seed);
         Press(KeyCode.Space);
         Run(0.2f);
         Press(KeyCode.Space);
+    }
+
+    /// <summary>
+    /// Opens the tutorial and skips it, which starts a game.
+    /// </summary>
+    public static void StartGame(int seed = 1)
+    {
+        OpenTutorial(seed);
         Press(KeyCode.Return);
+    }
+
+    /// <summary>
+    /// What is printed while the action runs.
+    /// </summary>
+    public static string Log(Action action)
+    {
+        var output = Console.Out;
+        var log = new System.IO.StringWriter();
+        Console.SetOut(log);
+        action();
+        Console.SetOut(output);
+        return log.ToString();
     }
 
     public static void Run(float seconds)

@@ -41,10 +41,7 @@ public class JobTests
     [Fact]
     public void Tutorial_ShowsEachFrameThenStartsTheGame()
     {
-        Load();
-        Press(KeyCode.Space);
-        Run(0.2f);
-        Press(KeyCode.Space);
+        OpenTutorial();
         var frames = Find<TutorialView>().transform;
         Assert.Equal(10, Camera.main.transform.position.y, 2);
 

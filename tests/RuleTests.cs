@@ -1,7 +1,6 @@
 // The rules, branches and error paths that the jobs rest on.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using XInputDotNetPure;
@@ -94,13 +93,12 @@ public class RuleTests
         StartGame(seed);
         Find<GameFSM>().GotoState<VotingFSM>();
         CurrentTemple.Players.ForEach(x => Find<VotingFSM>().PlayerVotes[x.PlayerIndex] = votes(x));
-        var output = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        Find<VotingFSM>().GotoState<VotingEndState>();
-        Run(4.6f);
-        Console.SetOut(output);
-        return (log.ToString(), GameResultData.PlayersToTap);
+        var log = Log(() =>
+        {
+            Find<VotingFSM>().GotoState<VotingEndState>();
+            Run(4.6f);
+        });
+        return (log, GameResultData.PlayersToTap);
     }
 
     [Fact]
@@ -186,13 +184,10 @@ public class RuleTests
         Assert.Equal(typeof(GroupActionState), meta.GetRandomActionStateType());
 
         meta.GroupAction = false;
-        var output = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
-        var type = meta.GetRandomActionStateType();
-        Console.SetOut(output);
+        Type type = null;
+        var log = Log(() => type = meta.GetRandomActionStateType());
         Assert.Null(type);
-        Assert.Contains("No action selected for 'Nothing'", log.ToString());
+        Assert.Contains("No action selected for 'Nothing'", log);
 
         meta.GroupAction = meta.TurnsAction = true;
         var types = Enumerable.Range(0, 20).Select(x => meta.GetRandomActionStateType()).Distinct();
