@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 
@@ -47,8 +48,8 @@ public class RoundFSM : AbstractFSM {
     private void RefillRitualMetaPool() {
         ritualMetaPool = new List<RitualMeta>();
         var ritualMetaFiles = new List<TextAsset>(Resources.LoadAll<TextAsset>("RitualMetas"));
-        // A random comparer gives a rough shuffle only; order is not uniformly random.
-        ritualMetaFiles.Sort((a, b) => Random.Range(-1, 2));
+        // A random key drawn once per file gives every order the same chance.
+        ritualMetaFiles = ritualMetaFiles.OrderBy(a => Random.Range(0f, 1f)).ToList();
 
         foreach(var ritualMetaFile in ritualMetaFiles) {
             var ritualMeta = SerializeHelper.Deserialize<RitualMeta>(ritualMetaFile.text);

@@ -38,7 +38,7 @@ public static class SerializeHelper
     public static T DeserializeAtPath<T>(string path) where T : class
     {
         XmlSerializer xs = new XmlSerializer(typeof(T));
-        FileStream fs = new FileStream(path, FileMode.Open);
+        using FileStream fs = new FileStream(path, FileMode.Open);
 
         // 'as' yields null when the XML deserializes to something other than T.
         T result = xs.Deserialize(fs) as T;

@@ -88,9 +88,11 @@ public class SpeechView : UIView
 
         if (onFinish != null)
         {
-            // Cleared after the call so it runs at most once.
-            onFinish();
+            // Cleared before the call so it runs at most once, and a callback that shows the next
+            // text keeps that text's own callback.
+            Action finish = onFinish;
             onFinish = null;
+            finish();
         }
     }
 }

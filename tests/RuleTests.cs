@@ -195,6 +195,22 @@ public class RuleTests
     }
 
     [Fact]
+    public void Rounds_EachRitualIsDrawnFirstAsOftenAsTheOther()
+    {
+        Load();
+        var rounds = Find<RoundFSM>();
+
+        var firstNames = Enumerable.Range(0, 1000).Select(x =>
+        {
+            var name = rounds.GetNextRitualMeta().Name;
+            rounds.GetNextRitualMeta();
+            return name;
+        }).ToList();
+
+        Assert.InRange(firstNames.Count(x => x == "Sun Greeting"), 450, 550);
+    }
+
+    [Fact]
     public void Ritual_EachPlayerIsToldTheInstructionOfTheirTurn()
     {
         var meta = new RitualMeta { Instructions = { "Hum." } };
