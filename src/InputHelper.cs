@@ -26,11 +26,11 @@ public static class InputHelper
     /// <summary>
     /// Returns true at the first key that matches the requested state. An empty list returns false.
     /// </summary>
-    public static bool QueryAnyKeyState(List<KeyCode> keyCodes, KeyState keyStyle)
+    public static bool QueryAnyKeyState(List<KeyCode> keyCodes, KeyState keyState)
     {
         foreach (KeyCode keyCode in keyCodes)
         {
-            switch (keyStyle)
+            switch (keyState)
             {
                 case KeyState.Down:
                     if (Input.GetKeyDown(keyCode))

@@ -14,16 +14,16 @@ public class InstructionState : AbstractStateWithData<InstructionStateData> {
 
     protected override void OnActivate() {
         var ritual = (fsm as RoundFSM).Ritual;
-        var instrcution = ritual.GetInstructionForPlayer(stateData.PlayerIndex);
+        var instruction = ritual.GetInstructionForPlayer(stateData.PlayerIndex);
 
         var gameFSM = FindObjectOfType<GameFSM>();
         // Only the infidel gets scrambled characters and the bullshit font, so the text reads as
         // nonsense to them.
         if(stateData.PlayerIndex == gameFSM.InfidelIndex) {
-            instrcution = instrcution.ShuffleCharacters();
+            instruction = instruction.ShuffleCharacters();
         }
 
-        FindObjectOfType<Priest>().SayWithContinueButton(instrcution + PriestMeta.Instance.PostIntructionText, null, stateData.PlayerIndex == gameFSM.InfidelIndex);
+        FindObjectOfType<Priest>().SayWithContinueButton(instruction + PriestMeta.Instance.PostIntructionText, null, stateData.PlayerIndex == gameFSM.InfidelIndex);
         Audio.Instance.PlaySound(confirmSwordSound);
     }
 

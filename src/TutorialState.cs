@@ -28,8 +28,8 @@ public class TutorialState : AbstractState
             Audio.Instance.PlaySound(BasicUISounds.ButtonSound);
 
             // False means the last frame has been passed, so the game starts.
-            bool isLast = tutorialView.GotoNextFrame();
-            if (!isLast)
+            bool hasNextFrame = tutorialView.GotoNextFrame();
+            if (!hasNextFrame)
             {
                 fsm.GotoState<GameFSM>();
             }
