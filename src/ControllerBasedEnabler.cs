@@ -30,9 +30,7 @@ public class ControllerBasedEnabler : MonoBehaviour
 
   private void UpdateEnable()
   {
-    bool controllerEnabled = false;
-
-    controllerEnabled = GamePad.GetState(PlayerIndex.One).IsConnected;
+    bool controllerEnabled = GamePad.GetState(PlayerIndex.One).IsConnected;
 
     enabledContainer.SetActive(controllerEnabled);
     disabledContainer.SetActive(!controllerEnabled);

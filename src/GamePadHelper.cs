@@ -29,9 +29,7 @@ public class GamePadHelper : MonoBehaviour
             return false;
         }
 
-        bool result = (isPressed[button] == true) && (wasPressed[button] == false);
-
-        return result;
+        return isPressed[button] && !wasPressed[button];
     }
 
     public static bool GetButtonUp (Button button)
@@ -41,9 +39,7 @@ public class GamePadHelper : MonoBehaviour
             return false;
         }
 
-        bool result = (isPressed[button] == false) && (wasPressed[button] == true);
-
-        return result;
+        return !isPressed[button] && wasPressed[button];
     }
 
     private void Update ()

@@ -5,9 +5,7 @@ public static class InputHelper
 {
   public static List<Touch> GetTouches()
     {
-        var touches = new List<Touch>(Input.touches);
-
-        return touches;
+        return new List<Touch>(Input.touches);
     }
 
     /// <summary>

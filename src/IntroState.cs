@@ -34,8 +34,7 @@ public class IntroState : AbstractState {
     protected override IEnumerator StateCoroutine() {
         yield return new WaitForSeconds(8);
 
-        var priestText = PriestMeta.Instance.IntroText;
-        FindObjectOfType<Priest>().Say(priestText);
+        FindObjectOfType<Priest>().Say(PriestMeta.Instance.IntroText);
         yield return new WaitForSeconds(6);
 
         fsm.GotoState<RoundFSM>();

@@ -34,7 +34,6 @@ public class Ritual {
     /// </summary>
     public string GetInstructionForPlayer(int playerIndex) {
         var instructionPoolIndex = PlayerActionOrder.IndexOf(playerIndex);
-        var instruction = InstructionsPerActionTurn[instructionPoolIndex];
-        return instruction;
+        return InstructionsPerActionTurn[instructionPoolIndex];
     }
 }
