@@ -1,4 +1,4 @@
-// Job 13: the helpers' public calls.
+// The helpers' public calls.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
